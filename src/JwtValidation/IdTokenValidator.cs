@@ -8,6 +8,7 @@ using IdentityModel;
 using IdentityModel.Jwk;
 using Microsoft.IdentityModel.Tokens;
 using RSAParameters = System.Security.Cryptography.RSAParameters;
+using JsonWebKeySet = IdentityModel.Jwk.JsonWebKeySet;
 
 namespace JwtValidation
 {

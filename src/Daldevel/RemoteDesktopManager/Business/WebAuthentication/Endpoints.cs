@@ -14,7 +14,7 @@ namespace Daldevel.RemoteDesktopManager.Business.WebAuthentication
         private readonly JsonWebKeySet _keySet;
         private readonly string _tokenEndpoint;
 
-        public Endpoints(DiscoveryResponse discovery)
+        public Endpoints(DiscoveryDocumentResponse discovery)
         {
             _keySet = discovery.KeySet;
             _issuer = discovery.Issuer;

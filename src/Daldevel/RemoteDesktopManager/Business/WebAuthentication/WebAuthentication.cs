@@ -8,7 +8,6 @@ using System.Text;
 using Daldevel.Cloud.ApiWrapper;
 using Daldevel.IdentityModel;
 using Daldevel.RemoteDesktopManager.Managers;
-using Daldevel.RemoteDesktopManager.Managers.Extensions;
 using Daldevel.RemoteDesktopManager.Services;
 using Foundation;
 using IdentityModel;

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Daldevel.IdentityModel;
+
+public interface IAuthenticationDialog
+{
+    DialogResult ShowDialog();
+}

@@ -1,0 +1,8 @@
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+  public enum ProfilerLevel
+  {
+    None,
+    Verbose
+  }
+}
