@@ -66,7 +66,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         private static bool SendEmail(MailMessage mail, string host, int port, bool emailEnableSSL, string userName, string password)
         {
-            SmtpClient SmtpServer = new SmtpClient(host, port);
+            using SmtpClient SmtpServer = new SmtpClient(host, port);
             // Default Windows credentials are never used; without a userName the server is
             // contacted anonymously.
             SmtpServer.UseDefaultCredentials = false;
