@@ -10,5 +10,10 @@ namespace Daldevel.RemoteDesktopManager
         {
             Console.WriteLine($"KeyDown {keyCode}");
         }
+
+        public void KeyUp(VirtualKeyCode keyCode)
+        {
+            Console.WriteLine($"KeyUp {keyCode}");
+        }
     }
 }

@@ -17,7 +17,7 @@ namespace RemoteDesktopManager.Tests
                 SendKeys.Send("{TAB}{ENTER}");
             });
 
-            Assert.Equal(new[] { "KeyDown RETURN", "KeyDown F5" }, output.Split('\n').Where(line => line.StartsWith("KeyDown")).Select(line => line.Trim()));
+            Assert.Equal(new[] { "KeyDown RETURN", "KeyUp RETURN", "KeyDown F5", "KeyUp F5" }, output.Split('\n').Where(line => line.StartsWith("Key")).Select(line => line.Trim()));
             Assert.Contains("`{PGDN}`", error);
             Assert.Contains("`{TAB}{ENTER}`", error);
         }

@@ -312,7 +312,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             {
                 // Both sides are upper-cased, so only case differences are ignored. Surrounding
                 // spaces or a different spelling still miss.
-                if (i.CountryName.ToUpper() == countryName.ToUpper())
+                if (i.CountryName.ToUpperInvariant() == countryName.ToUpperInvariant())
                     return i.CountryCode;
             }
             // No entry matched. An empty code is returned rather than null, so callers can use the
@@ -338,7 +338,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             {
                 // Case is ignored on both sides. "us", "Us" and "US" all match the entry stored as
                 // "US". Codes with extra characters, such as "USA" or " US", do not match.
-                if (i.CountryCode.ToUpper() == countryCode.ToUpper())
+                if (i.CountryCode.ToUpperInvariant() == countryCode.ToUpperInvariant())
                     return i.CountryName;
             }
             // Unknown code. An empty name is returned rather than null, so a caller that displays

@@ -21,7 +21,7 @@ namespace System.Windows.Forms
 			var validKeysString = new string(validKeys.ToArray());
 			// Upper-casing makes matching case-insensitive, so "{Enter}" and "{enter}" both match
 			// "ENTER".
-			var validKeysUpper = validKeysString.ToUpper();
+			var validKeysUpper = validKeysString.ToUpperInvariant();
 			RemoteDesktopManager.VirtualKeyCode keyCode = RemoteDesktopManager.VirtualKeyCode.NOOP;
 			// Only a whole single key name matches; a string naming two keys, such as
 			// "{TAB}{ENTER}", becomes "TABENTER" and falls through to the log.
@@ -191,8 +191,9 @@ namespace System.Windows.Forms
 			// are logged, never pressed.
 			if (keyCode != RemoteDesktopManager.VirtualKeyCode.NOOP)
 			{
-				// Only the key-down is issued; no matching key-up is sent here.
+				// The key is pressed once: a key-down, then its key-up.
 				SendKeyManager.KeyboardSimulator.KeyDown(keyCode);
+				SendKeyManager.KeyboardSimulator.KeyUp(keyCode);
 			}
 			else
 			{

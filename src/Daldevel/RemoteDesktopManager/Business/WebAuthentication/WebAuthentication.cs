@@ -45,7 +45,7 @@ public class WebAuthentication
         string proofKeyForCodeExchange = GenerateProofKeyForCodeExchangeKey();
         string nextRequestUrl = RequestUrl(webAuthenticationEndpoints, proofKeyForCodeExchange);
 
-        var httpRequest = RequestMessage(container);
+        using var httpRequest = RequestMessage(container);
         // Blocks on the result. The handler follows redirects, so RequestUri is the final URL.
         // Success means the flow ended on the redirect URI carrying the code; otherwise the dialog
         // is shown.
@@ -68,7 +68,7 @@ public class WebAuthentication
     public (string refreshToken, string accessToken) RefreshToken(string token)
     {
         var endpoints = GetDiscoveryEndpoint();
-        var httpRequest = RequestMessage();
+        using var httpRequest = RequestMessage();
         try
         {
             var tokenResponse = httpRequest.RequestRefreshTokenAsync(new RefreshTokenRequest
@@ -131,7 +131,7 @@ public class WebAuthentication
 
     private Endpoints GetDiscoveryEndpoint()
     {
-        var httpRequest = RequestMessage();
+        using var httpRequest = RequestMessage();
 
         var taskDiscoveryResponse = httpRequest.GetDiscoveryDocumentAsync(new DiscoveryDocumentRequest
         {
@@ -153,7 +153,7 @@ public class WebAuthentication
         string proofKeyForCodeExchange)
     {
         var response = new AuthorizeResponse(responseUrl);
-        var httpRequest = RequestMessage();
+        using var httpRequest = RequestMessage();
 
         var responseToken = httpRequest.RequestAuthorizationCodeTokenAsync(new AuthorizationCodeTokenRequest
         {
