@@ -8,10 +8,5 @@ namespace Daldevel.RemoteDesktopManager.LocalizedStrings
         {
             return id.ToString();
         }
-
-        public static string cdb4e4dafdd283303a7a2ae4ad7df810c(int id)
-        {
-            return id.ToString();
-        }
     }
 }

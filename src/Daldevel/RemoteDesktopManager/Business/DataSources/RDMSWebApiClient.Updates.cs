@@ -9,7 +9,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {
   public sealed partial class RDMSWebApiClient
   {
-    private readonly WebApiProxy c47d7d7b5e1cbd6892c95fb0bd7fbb239;
+    private readonly WebApiProxy _webApiProxy;
 
     public RDMSWebApiClient(string serverUrl)
     {
@@ -17,7 +17,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
       {
         RDMSWebApiClient.DebugLogHolder.DebugLogger = RDMSWebApiClient.DebugLogHolder.Instance.LogDebugMessage;
       }
-      this.c47d7d7b5e1cbd6892c95fb0bd7fbb239 = new WebApiProxy(serverUrl, RDMSWebApiClient.DebugLogHolder.DebugLogger);
+      this._webApiProxy = new WebApiProxy(serverUrl, RDMSWebApiClient.DebugLogHolder.DebugLogger);
     }
 
     public BaseResultEntity UpdateConnectionHandbookPageSummaries(ConnectionHandbookPageSummary[] summaries)

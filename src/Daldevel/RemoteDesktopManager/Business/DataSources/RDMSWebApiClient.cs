@@ -33,7 +33,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
       internal BaseResultEntity RunUpdateSummaries()
       {
-        return this.Owner.c47d7d7b5e1cbd6892c95fb0bd7fbb239.UpdateConnectionHandbookPageSummaries(this.Summaries);
+        return this.Owner._webApiProxy.UpdateConnectionHandbookPageSummaries(this.Summaries);
       }
     }
 
@@ -44,7 +44,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
       internal SaveInfoEntity RunUpdateLogEntry()
       {
-        return this.Owner.c47d7d7b5e1cbd6892c95fb0bd7fbb239.UpdateLogEntry(this.LogEntry);
+        return this.Owner._webApiProxy.UpdateLogEntry(this.LogEntry);
       }
     }
 
@@ -57,7 +57,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
       {
         // The closing info is converted to an entity only when the call runs, not when the closure
         // is filled.
-        return this.Owner.c47d7d7b5e1cbd6892c95fb0bd7fbb239.UpdateLogEntryEnd(this.ClosedInfo.ToEntity());
+        return this.Owner._webApiProxy.UpdateLogEntryEnd(this.ClosedInfo.ToEntity());
       }
     }
 
@@ -68,7 +68,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
       internal SaveInfoEntity RunUpdatePasswordConfiguration()
       {
-        return this.Owner.c47d7d7b5e1cbd6892c95fb0bd7fbb239.UpdatePasswordConfiguration(this.Configuration);
+        return this.Owner._webApiProxy.UpdatePasswordConfiguration(this.Configuration);
       }
     }
 
@@ -79,7 +79,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
       internal BaseResultEntity RunUpdateUserName()
       {
-        return this.Owner.c47d7d7b5e1cbd6892c95fb0bd7fbb239.UpdateUserName(this.User);
+        return this.Owner._webApiProxy.UpdateUserName(this.User);
       }
     }
 
@@ -92,7 +92,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
       internal SaveInfoEntity RunUploadAttachment()
       {
         // DocumentId and Content are forwarded unchanged; this closure does not check either one.
-        return this.Owner.c47d7d7b5e1cbd6892c95fb0bd7fbb239.UploadAttachmentDocument(this.DocumentId, this.Content);
+        return this.Owner._webApiProxy.UploadAttachmentDocument(this.DocumentId, this.Content);
       }
     }
 
@@ -105,14 +105,14 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
       /// </summary>
       public static readonly RDMSWebApiClient.DebugLogHolder Instance = new RDMSWebApiClient.DebugLogHolder();
       /// <summary>
-      /// Set from outside; nothing here assigns it, so it is null until some caller does.
+      /// Filled by the first client constructed, unless a caller has set it before.
       /// </summary>
       public static Action<string> DebugLogger;
 
       internal void LogDebugMessage(string message)
       {
         // The message is logged only at the Verbose profiler level, behind a localized prefix.
-        ProfileService.LogDebug(LocalizedStrings.StringResolver.cdb4e4dafdd283303a7a2ae4ad7df810c(229893) + message, ProfilerLevel.Verbose);
+        ProfileService.LogDebug(LocalizedStrings.StringResolver.GetString(229893) + message, ProfilerLevel.Verbose);
       }
     }
   }
