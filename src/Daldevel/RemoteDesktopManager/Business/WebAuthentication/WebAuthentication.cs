@@ -45,19 +45,18 @@ public class WebAuthentication
         string proofKeyForCodeExchange = GenerateProofKeyForCodeExchangeKey();
         string nextRequestUrl = RequestUrl(webAuthenticationEndpoints, proofKeyForCodeExchange);
 
-        using var httpRequest = RequestMessage(container);
+        using var httpClient = CreateHttpClient(container);
         // Blocks on the result. The handler follows redirects, so RequestUri is the final URL.
         // Success means the flow ended on the redirect URI carrying the code; otherwise the dialog
         // is shown.
-        var response = httpRequest.GetAsync(new Uri(nextRequestUrl)).Result;
+        var response = httpClient.GetAsync(new Uri(nextRequestUrl)).Result;
         string responseUrl = response.RequestMessage.RequestUri.ToString();
         if (!response.IsSuccessStatusCode || !responseUrl.Contains(AuthenticationContext.RedirectUri))
         {
             return RequestWebAuthenticationDialog(webAuthenticationEndpoints);
         }
 
-        DaldevelLoginCredentials credentials = CreateLoginCredentialsFromUrl(responseUrl, webAuthenticationEndpoints, proofKeyForCodeExchange);
-        return credentials;
+        return CreateLoginCredentialsFromUrl(responseUrl, webAuthenticationEndpoints, proofKeyForCodeExchange);
     }
 
     /// <summary>
@@ -68,10 +67,10 @@ public class WebAuthentication
     public (string refreshToken, string accessToken) RefreshToken(string token)
     {
         var endpoints = GetDiscoveryEndpoint();
-        using var httpRequest = RequestMessage();
+        using var httpClient = CreateHttpClient();
         try
         {
-            var tokenResponse = httpRequest.RequestRefreshTokenAsync(new RefreshTokenRequest
+            var tokenResponse = httpClient.RequestRefreshTokenAsync(new RefreshTokenRequest
             {
                 Address = endpoints.TokenEndpoint,
                 ClientId = AuthenticationContext.ClientID,
@@ -92,26 +91,26 @@ public class WebAuthentication
     /// A custom handler is used only when a proxy or cookies are needed; otherwise a plain client
     /// is returned.
     /// </summary>
-    private HttpClient RequestMessage(CookieContainer cookies = null)
+    private HttpClient CreateHttpClient(CookieContainer cookies = null)
     {
-        bool useRequestMessage = false;
+        bool useHandler = false;
 
         HttpClientHandler requestHandler = new HttpClientHandler();
 
         if (AuthenticationContext.WebProxy != null)
         {
-            useRequestMessage = true;
+            useHandler = true;
             requestHandler.Proxy = AuthenticationContext.WebProxy;
             requestHandler.UseProxy = true;
         }
 
         if (cookies != null)
         {
-            useRequestMessage = true;
+            useHandler = true;
             requestHandler.CookieContainer = cookies;
         }
 
-        if (!useRequestMessage)
+        if (!useHandler)
         {
             return new HttpClient();
         }
@@ -125,39 +124,37 @@ public class WebAuthentication
     /// </summary>
     private string GenerateProofKeyForCodeExchangeKey()
     {
-        var challenge = CryptoRandom.CreateUniqueId(32);
-        return challenge;
+        return CryptoRandom.CreateUniqueId(32);
     }
 
     private Endpoints GetDiscoveryEndpoint()
     {
-        using var httpRequest = RequestMessage();
+        using var httpClient = CreateHttpClient();
 
-        var taskDiscoveryResponse = httpRequest.GetDiscoveryDocumentAsync(new DiscoveryDocumentRequest
+        var discoveryResponse = httpClient.GetDiscoveryDocumentAsync(new DiscoveryDocumentRequest
         {
             Address = AuthenticationContext.Authority,
             Policy = new DiscoveryPolicy()
         }).Result;
 
         // Any discovery error stops the flow with an exception.
-        if (taskDiscoveryResponse.IsError)
+        if (discoveryResponse.IsError)
         {
             throw new Exception();
         }
 
-        var discoveryResponse = taskDiscoveryResponse;
         return new Endpoints(discoveryResponse);
     }
 
-    private DaldevelLoginCredentials CreateLoginCredentialsFromUrl(string responseUrl, Endpoints epAuthenticatiEndpoints,
+    private DaldevelLoginCredentials CreateLoginCredentialsFromUrl(string responseUrl, Endpoints webAuthenticationEndpoints,
         string proofKeyForCodeExchange)
     {
         var response = new AuthorizeResponse(responseUrl);
-        using var httpRequest = RequestMessage();
+        using var httpClient = CreateHttpClient();
 
-        var responseToken = httpRequest.RequestAuthorizationCodeTokenAsync(new AuthorizationCodeTokenRequest
+        var responseToken = httpClient.RequestAuthorizationCodeTokenAsync(new AuthorizationCodeTokenRequest
         {
-            Address = epAuthenticatiEndpoints.TokenEndpoint,
+            Address = webAuthenticationEndpoints.TokenEndpoint,
             ClientId = AuthenticationContext.ClientID,
             ClientCredentialStyle = ClientCredentialStyle.PostBody,
             Code = response.Code,
@@ -168,7 +165,7 @@ public class WebAuthentication
 
         // The client ID is the expected audience. Credentials are returned only when the ID token
         // validates against it.
-        var user = IdTokenValidator.TryCreateFromIdToken(responseToken.IdentityToken, AuthenticationContext.ClientID, epAuthenticatiEndpoints);
+        var user = IdTokenValidator.TryCreateFromIdToken(responseToken.IdentityToken, AuthenticationContext.ClientID, webAuthenticationEndpoints);
         return user == null
             ? null
             : new DaldevelLoginCredentials(user.GetClaimValue("name"), responseToken.AccessToken, responseToken.RefreshToken,
