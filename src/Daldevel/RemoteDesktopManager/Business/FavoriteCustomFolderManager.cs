@@ -22,10 +22,10 @@ public class FavoriteCustomFolderManager : CustomFolderManager
             return null;
         }
         ICustomConnectionFolder[] folders = FavoriteManager.Folders;
-        string value = connection.ID.ToString();
+        string connectionId = connection.ID.ToString();
         foreach (ICustomConnectionFolder folder in folders)
         {
-            if (folder.IDs.Contains(value, StringComparer.CurrentCultureIgnoreCase))
+            if (folder.IDs.Contains(connectionId, StringComparer.CurrentCultureIgnoreCase))
             {
                 return folder;
             }

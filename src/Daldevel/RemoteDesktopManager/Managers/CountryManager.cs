@@ -308,12 +308,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return string.Empty;
             // Linear scan in list order, with the first match winning. The list is a few hundred
             // entries, so each call walks at most that many items.
-            foreach (CountryInfo i in Countries)
+            foreach (CountryInfo country in Countries)
             {
                 // Both sides are upper-cased, so only case differences are ignored. Surrounding
                 // spaces or a different spelling still miss.
-                if (i.CountryName.ToUpperInvariant() == countryName.ToUpperInvariant())
-                    return i.CountryCode;
+                if (country.CountryName.ToUpperInvariant() == countryName.ToUpperInvariant())
+                    return country.CountryCode;
             }
             // No entry matched. An empty code is returned rather than null, so callers can use the
             // result without a null check.
@@ -334,12 +334,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 return string.Empty;
             // Same first-match scan as the name lookup. The codes are unique, so at most one entry
             // can match.
-            foreach (CountryInfo i in Countries)
+            foreach (CountryInfo country in Countries)
             {
                 // Case is ignored on both sides. "us", "Us" and "US" all match the entry stored as
                 // "US". Codes with extra characters, such as "USA" or " US", do not match.
-                if (i.CountryCode.ToUpperInvariant() == countryCode.ToUpperInvariant())
-                    return i.CountryName;
+                if (country.CountryCode.ToUpperInvariant() == countryCode.ToUpperInvariant())
+                    return country.CountryName;
             }
             // Unknown code. An empty name is returned rather than null, so a caller that displays
             // the result shows nothing instead of failing.

@@ -66,20 +66,20 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         private static bool SendEmail(MailMessage mail, string host, int port, bool emailEnableSSL, string userName, string password)
         {
-            using SmtpClient SmtpServer = new SmtpClient(host, port);
+            using SmtpClient smtpClient = new SmtpClient(host, port);
             // Default Windows credentials are never used; without a userName the server is
             // contacted anonymously.
-            SmtpServer.UseDefaultCredentials = false;
-            SmtpServer.EnableSsl = emailEnableSSL;
+            smtpClient.UseDefaultCredentials = false;
+            smtpClient.EnableSsl = emailEnableSSL;
 
             if (!string.IsNullOrEmpty(userName))
             {
-                SmtpServer.Credentials = new System.Net.NetworkCredential(userName, password);
+                smtpClient.Credentials = new System.Net.NetworkCredential(userName, password);
             }
 
             // Send blocks and throws SmtpException on failure, so true means only that the server
             // accepted the message.
-            SmtpServer.Send(mail);
+            smtpClient.Send(mail);
             return true;
         }
     }
